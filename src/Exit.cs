@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Exit : MonoBehaviour {
+	/// <summary>
+	/// Quits the application when clicked.
+	/// </summary>
+	void OnClick () {
+		Application.Quit();
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class backButton : MonoBehaviour {
+	
+	void Start () {
+		
+	}
+	
+	void Update () {
+		if (Application.loadedLevelName == @"MainMenu" && Input.GetKey(KeyCode.Escape)) {
+				Application.Quit();
+		}
+		
+		if (Application.loadedLevelName == @"SelectPlayer" && Input.GetKey(KeyCode.Escape)) {
+				Application.LoadLevel("MainMenu");
+		}
+		
+		// Any scene whose name contains "Stadium" matches. GetKey stays true while Escape is held.
+		if (Application.loadedLevelName.ToString().Contains("Stadium") && Input.GetKey(KeyCode.Escape)) {
+				Application.LoadLevel("MainMenu");
+		}
+	}
+}
