@@ -3,6 +3,7 @@ using UnityEngine;
 using Xunit;
 using Country = Environment.Country;
 using Mode = Environment.GameMode;
+using Object = UnityEngine.Object;
 
 public class MenuTests : Play {
 	[Theory]
@@ -52,10 +53,11 @@ public class MenuTests : Play {
 		Assert.Equal("Stadium", Application.loadedLevelName);
 	}
 
-	[Fact]
-	public void ATournamentShufflesTheOpponentsWithTheUserLast() {
-		// Serbia's button in the background's grid.
-		Run("click Tournament", "tap 340 310");
+	[Theory]
+	[InlineData("click Serbia")]
+	[InlineData("tap 340 310")]
+	public void ATournamentShufflesTheOpponentsWithTheUserLast(string serbia) {
+		Run("click Tournament", serbia);
 		Assert.Equal(Country.Serbia, Environment.userPlayer);
 		Assert.Equal(Country.Serbia, Environment.opponents[9]);
 		Assert.Equal(10, new System.Collections.Generic.HashSet<Country>(Environment.opponents).Count);
@@ -83,11 +85,15 @@ public class MenuTests : Play {
 		if (next == "Stadium") Assert.Equal(Environment.opponents[round - 1], Environment.oppPlayer);
 	}
 
-	[Fact]
-	public void EscapeAndExitQuitFromTheMainMenu() {
-		Assert.Contains("quit", Run("key Escape"));
-		Program.Start();
-		Assert.Contains("quit", Run("click Exit"));
+	[Theory]
+	[InlineData("GameApplication", "key Escape")]
+	[InlineData("backButton", "key Escape")]
+	[InlineData(null, "click Exit")]
+	public void EscapeAndExitQuitFromTheMainMenu(string without, string command) {
+		// Each of the two scripts that Escape reaches quits without the other.
+		if (without != null) Object.Destroy(GameObject.Find(without));
+		Assert.Contains("quit", Run(command));
+		Assert.True(Engine.quit);
 	}
 
 	[Theory]

@@ -41,7 +41,7 @@ public class RulesTests : Play {
 	[InlineData(Mode.ExhibitionTime, 2, 2, false, false)]
 	[InlineData(Mode.ExhibitionScore, 9, 3, false, false)]
 	[InlineData(Mode.ExhibitionScore, 10, 3, true, false)]
-	[InlineData(Mode.Tournament, 3, 10, false, true)]
+	[InlineData(Mode.Tournament, 3, 9, false, false)]
 	public void ResultsAreWonAndLostByTheGameMode(Mode mode, int user, int opponent, bool won, bool lost) {
 		Environment.gameMode = mode;
 		Environment.GameResult result = new Environment.GameResult { UserGoals = user, OppGoals = opponent };

@@ -48,6 +48,7 @@ public class StadiumTests : Play {
 		ball.rigidbody.velocity = new Vector3(0, 0, speed);
 		Run("wait 1");
 		Assert.Equal(0, Environment.gameResult.UserGoals + Environment.gameResult.OppGoals);
+		Assert.Equal("Walk", Find<Animation>(user == 1 ? "User" : "AI").playing);
 		Run("wait 1.5");
 		Assert.Equal(user, Environment.gameResult.UserGoals);
 		Assert.Equal(opponent, Environment.gameResult.OppGoals);
