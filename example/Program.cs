@@ -38,8 +38,13 @@ public static class Program {
 		case "set":
 			string value = words[words.Length - 1];
 			string[] path = rest.Substring(0, rest.Length - value.Length).Trim().Split('/');
-			Transform widget = GameObject.Find(path[0]).transform;
-			for (int i = 1; i < path.Length; i++) widget = widget.FindChild(path[i]);
+			GameObject root = GameObject.Find(path[0]);
+			Transform widget = root == null ? null : root.transform;
+			for (int i = 1; widget != null && i < path.Length; i++) widget = widget.FindChild(path[i]);
+			if (widget == null) {
+				Console.WriteLine("no object " + string.Join("/", path));
+				break;
+			}
 			UISlider slider = widget.GetComponent<UISlider>();
 			if (slider != null) slider.sliderValue = Number(value);
 			else widget.GetComponent<UIPopupList>().selection = value;
