@@ -11,7 +11,7 @@ public class FPS : MonoBehaviour {
 		if(Time.time - time > 1.0f) {
 			guiText.text = "FPS : " + frame;
 			frame = 0;
-			time++;
+			time = Mathf.Floor(Time.time);
 		}
 	}
 }

@@ -179,6 +179,7 @@ public class Player : MonoBehaviour {
 			return true;
 		}
 		
+		state = PlayerState.None;
 		return false;
 	}
 	

@@ -28,9 +28,9 @@ public class SelectPlayer : MonoBehaviour {
 		//Player was selected
 		Environment.userPlayer = (Environment.Country)Enum.Parse(typeof(Environment.Country), gameObject.name);
 		if(Environment.gameMode != Environment.GameMode.Tournament){
-			// Integer Range excludes 10, giving countries 0 to 9; this can match the user's own
-			// country.
-			Environment.oppPlayer = (Environment.Country)UnityEngine.Random.Range(0, 10);
+			// Integer Range excludes 9, giving 0 to 8; the user's own country is skipped.
+			Environment.oppPlayer = (Environment.Country)UnityEngine.Random.Range(0, 9);
+			if(Environment.oppPlayer >= Environment.userPlayer) Environment.oppPlayer++;
 			Application.LoadLevel("Stadium");
 		} else {
 			Environment.opponents = Enum.GetValues(typeof(Environment.Country)) as Environment.Country[];

@@ -7,7 +7,7 @@ public class backButton : MonoBehaviour {
 	}
 	
 	void Update () {
-		if (Application.loadedLevelName == @"MainMenu" && Input.GetKey(KeyCode.Escape)) {
+		if (Application.loadedLevelName == @"MainMenu" && Input.GetKeyDown(KeyCode.Escape)) {
 				Application.Quit();
 		}
 		

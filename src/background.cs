@@ -147,8 +147,9 @@ public class background : MonoBehaviour {
 		
 		// exhibition mode
 		if (Environment.gameMode != Environment.GameMode.Tournament) {			
-			// Integer Random.Range excludes its max, so this gives 0 to 9.
-			Environment.oppPlayer = (Environment.Country) Random.Range(0, 10);			
+			// Integer Random.Range excludes its max, so this gives 0 to 8; the user's country is skipped.
+			Environment.oppPlayer = (Environment.Country) Random.Range(0, 9);			
+			if (Environment.oppPlayer >= Environment.userPlayer) Environment.oppPlayer++;
 			Application.LoadLevel("Stadium");
 		}
 		else {

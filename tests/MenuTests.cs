@@ -111,4 +111,14 @@ public class MenuTests : Play {
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.False(Engine.quit);
 	}
+
+	[Fact]
+	public void EscapeHeldFromSelectPlayerIntoTheMainMenuDoesNotQuit() {
+		Load("SelectPlayer");
+		Input.pressed = Input.held = KeyCode.Escape;
+		Run("wait 0.1");
+		Input.held = KeyCode.None;
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Assert.False(Engine.quit);
+	}
 }

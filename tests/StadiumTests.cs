@@ -33,6 +33,15 @@ public class StadiumTests : Play {
 		Assert.Equal(Player.PlayerState.Preserve, Find<UserPlayer>("User").State);
 	}
 
+	[Fact]
+	public void AShotAtABallOutOfReachLeavesThePlayerFree() {
+		Enter(Mode.ExhibitionScore);
+		AIPlayer ai = Find<AIPlayer>("AI");
+		Assert.True(ai.TimeToShoot);
+		Assert.False(ai.Shoot(0));
+		Assert.NotEqual(Player.PlayerState.Shoot, ai.State);
+	}
+
 	[Theory]
 	[InlineData(-0.6f, 0.5f, 0, 1, 0)]
 	[InlineData(0.6f, 0.5f, 0, 0, 1)]
@@ -116,8 +125,8 @@ public class StadiumTests : Play {
 		Run("swipe 400 400 400 200", "wait 1.1");
 		Assert.NotEqual(0, GameBall.PredictedHit.z);
 		Assert.Equal(GameBall.PredictedHit, Find<Transform>("Hit Predict").position);
-		// The counter's own clock starts at 0 and gains a second a frame until it meets the game's.
-		Run("wait " + Mathf.Floor(Time.time / 49 + 2));
+		// The counter reads on the game's whole seconds; a full one has passed by now.
+		Run("wait 1");
 		Assert.StartsWith("FPS : 5", Text("FPS"));
 	}
 
