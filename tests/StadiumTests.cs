@@ -80,7 +80,8 @@ public class StadiumTests : Play {
 	public void ATimedMatchEndsOnTheClock() {
 		Enter(Mode.ExhibitionTime);
 		Assert.Equal("03:00", Text("Game Time"));
-		Run("wait 1");
+		// The clock shows the count before each frame's tick: one frame more than a second, from any start.
+		Run("wait 1.02");
 		Assert.Equal("02:59", Text("Game Time"));
 		Environment.gameResult.UserGoals = 2;
 		Run("wait 178");
