@@ -4,7 +4,7 @@ public class Options : MonoBehaviour {
 	void OnClick () {
 		// Reads the option sliders by child names, so renaming them in the scene will break this
 		// lookup.
-		GameObject options = base.gameObject.transform.parent.FindChild("Options").gameObject;
+		GameObject options = gameObject.transform.parent.FindChild("Options").gameObject;
 		GameObject optionMusic = options.transform.FindChild("Option - Music").FindChild("Slider").gameObject;
 		GameObject optionSound = options.transform.FindChild("Option - Sound").FindChild("Slider").gameObject;
 		GameObject optionVoice = options.transform.FindChild("Option - Voice").FindChild("Slider").gameObject;

@@ -9,7 +9,7 @@ public class PlayerMoverAI : MonoBehaviour {
 	Ball gameBall;
 	
 	void Start () {
-		player = (Player)base.GetComponent(typeof(Player));
+		player = (Player)GetComponent(typeof(Player));
 		gameBall = player.GameBall;
 	}
 	

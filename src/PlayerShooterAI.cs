@@ -8,7 +8,7 @@ public class PlayerShooterAI : MonoBehaviour {
 	Ball gameBall;
 	
 	void Start () {
-		player = (Player)base.GetComponent(typeof(Player));
+		player = (Player)GetComponent(typeof(Player));
 		gameBall = player.GameBall;
 	}
 	
