@@ -236,7 +236,7 @@ public class Game : MonoBehaviour {
 			0,
 			UnityEngine.Random.Range(Environment.rightField.yMin, Environment.rightField.yMax)
 		);
-		UnityEngine.Object quest = (GameObject) Instantiate(question, 
+		UnityEngine.Object quest = Instantiate(question, 
 			randPos, 
 			Quaternion.identity);
 		

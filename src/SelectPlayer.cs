@@ -8,8 +8,8 @@ public class SelectPlayer : MonoBehaviour {
 	/// </summary>
 	void RandomizeArray(Environment.Country[] arr, Environment.Country user) {
 		for(int i=arr.Length-1; i>0; i--){
-			// With float bounds, Range(0, i) can return i, so an element may stay in place.
-			int rand = (int)UnityEngine.Random.Range(0, i);
+			// Integer Range excludes i, so arr[i] always swaps with an earlier slot.
+			int rand = UnityEngine.Random.Range(0, i);
 			Environment.Country tmp = arr[i];
 			arr[i] = arr[rand];
 			arr[rand] = tmp;

@@ -16,7 +16,7 @@ public class backButton : MonoBehaviour {
 		}
 		
 		// Any scene whose name contains "Stadium" matches. GetKey stays true while Escape is held.
-		if (Application.loadedLevelName.ToString().Contains("Stadium") && Input.GetKey(KeyCode.Escape)) {
+		if (Application.loadedLevelName.Contains("Stadium") && Input.GetKey(KeyCode.Escape)) {
 				Application.LoadLevel("MainMenu");
 		}
 	}
