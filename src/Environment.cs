@@ -71,11 +71,11 @@ public class Environment : MonoBehaviour
 	   }
 	   
 	   public bool WinScore() {
-			return this.UserGoals == 10;
+			return this.UserGoals == Environment.gameWinScore;
 	   }
 
 	   public bool LostScore() {
-			return this.OppGoals == 10;
+			return this.OppGoals == Environment.gameWinScore;
 	   }
 
 	   public bool Won() {
